@@ -1,0 +1,5 @@
+/// <summary>
+/// ルーム画面（中身はこのコードにない）
+/// </summary>
+public class GUIRoomRoomPanel : GUIPanel {
+}

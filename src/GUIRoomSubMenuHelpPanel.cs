@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// ヘルプ
+/// </summary>
+public class GUIRoomSubMenuHelpPanel : MonoBehaviour {
+	
+	/// <summary>
+	/// 開いているヘルプのページ
+	/// </summary>
+	public GameObject SubPanel;
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// ゲームの状態
+/// </summary>
+public enum GameState {
+	RUNNING
+}
