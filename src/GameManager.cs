@@ -31,20 +31,19 @@ public class GameManager : MonoBehaviour {
 	{
 		string today = DateTime.Now.ToString("yyyy/MM/dd");
 		string days = PlayerPrefs.GetString("Ashiato", string.Empty);
+		if(days.Contains(today)){ return; }
 		
 		if(days == string.Empty){
 			GUIPanelManager.Create("GUIMainTutoPanel");
 		}
-		else if(!days.Contains(today)){
+		else{
 			GUIRoomLoginBonusPanel bonus = GUIPanelManager.Create("GUIRoomLoginBonusPanel").GetComponent<GUIRoomLoginBonusPanel>();
 			bonus.IsBoot = true;
 			bonus.Show();
 		}
 		
-		if(!days.Contains(today)){
-			PlayerPrefs.SetString("Ashiato", days + today + ",");
-			PlayerPrefs.Save();
-		}
+		PlayerPrefs.SetString("Ashiato", days + today + ",");
+		PlayerPrefs.Save();
 	}
 	
 	/// <summary>
