@@ -90,19 +90,19 @@ public class GUIRoomFacePanel : GUIPanel {
 
         if (SystemInfo.deviceModel.ToUpper().IndexOf("IPAD") > -1)
         {
-            Transform CoinBase = base.transform.Find("UI_UP/CoinBack");
+            Transform CoinBase = transform.Find("UI_UP/CoinBack");
             CoinBase.localPosition += Vector3.left * 70f;
 
             #region sprite spacing
-            Solitaire.GetComponent<exSprite>().scale = Vector2.one; ;
-            MineSweeper.GetComponent<exSprite>().scale = Vector2.one; ;
+            Solitaire.GetComponent<exSprite>().scale = Vector2.one;
+            MineSweeper.GetComponent<exSprite>().scale = Vector2.one;
             Solitaire.localPosition += Vector3.left * 5f;
             MineSweeper.localPosition += Vector3.right * 5f;
             #endregion
         }
         else if(SystemInfo.deviceModel.ToUpper().IndexOf("Nexus 7".ToUpper()) > -1)
         {
-            Transform CoinBase = base.transform.Find("UI_UP/CoinBack");
+            Transform CoinBase = transform.Find("UI_UP/CoinBack");
             CoinBase.localPosition += Vector3.left * 40f;
         }
 	}
@@ -216,7 +216,7 @@ public class GUIRoomFacePanel : GUIPanel {
 
 		int min = Mathf.FloorToInt( time / 60f % 60f);
 		if(min / 10 >= 1) {
-			ret += string.Empty + min;
+			ret += min;
 		}
 		else{
 			ret += "0" + min;
@@ -252,7 +252,7 @@ public class GUIRoomFacePanel : GUIPanel {
 					// アイテム画面へ
 					GameObject obj = (GameObject)GameObject.Instantiate(Resources.Load("GUI/GUIRoomItemPanel"));
 					GUIRoomItemPanel ip = obj.GetComponent<GUIRoomItemPanel>();
-					ip.transform.parent = base.transform.parent;
+					ip.transform.parent = transform.parent;
 					ip.Show();
 
 					GUIMainTutoPanel.sInstance.StateIndex ++;
@@ -311,7 +311,7 @@ public class GUIRoomFacePanel : GUIPanel {
 			
 			GameObject obj = (GameObject)GameObject.Instantiate(Resources.Load("GUI/GUIRoomItemPanel"));
 			GUIRoomItemPanel ip = obj.GetComponent<GUIRoomItemPanel>();
-			ip.transform.parent = base.transform.parent;
+			ip.transform.parent = transform.parent;
 			ip.Show();
 		}
 		
@@ -319,7 +319,7 @@ public class GUIRoomFacePanel : GUIPanel {
 		if(iTransform.name == "Menu"){
 			GameObject obj = (GameObject)GameObject.Instantiate(Resources.Load("GUI/GUIRoomMenuPanel"));
 			GUIRoomMenuPanel mp = obj.GetComponent<GUIRoomMenuPanel>();
-			mp.transform.parent = base.transform.parent;
+			mp.transform.parent = transform.parent;
 			mp.Show();
 		}
 		
@@ -327,7 +327,7 @@ public class GUIRoomFacePanel : GUIPanel {
 		if(iTransform.name == "Room"){
 			GameObject obj = (GameObject)GameObject.Instantiate(Resources.Load("GUI/GUIRoomRoomPanel"));
 			GUIRoomRoomPanel rp = obj.GetComponent<GUIRoomRoomPanel>();
-			rp.transform.parent = base.transform.parent;
+			rp.transform.parent = transform.parent;
 			rp.Show();
 		}
 	}
