@@ -228,7 +228,7 @@ public class GUIRoomItemPanel : GUIPanel {
 			UpdateFukidashi(Convert.ToInt32(iTransform.name.Replace("Use_",string.Empty))-1);
 			
 			// 使うを押したらラグをもたして、コールバック
-			base.Invoke("ChangeItem",0.5f);
+			Invoke("ChangeItem",0.5f);
 		}
 		else if(iTransform.name.StartsWith("Buy")){
 			// ショップへ
@@ -240,8 +240,8 @@ public class GUIRoomItemPanel : GUIPanel {
 			mp.gameObject.SetActiveRecursively(false);
 			
 			GUIRoomSubMenuShopPanel shop = mp.Shop.GetComponent<GUIRoomSubMenuShopPanel>();
-			shop.transform.localPosition = new Vector3(0, 0, 0);
-			shop.Foreground.transform.localPosition = new Vector3(0, 0, 0);
+			shop.transform.localPosition = Vector3.zero;
+			shop.Foreground.transform.localPosition = Vector3.zero;
 			shop.Show();
 			shop.IsShowByCoinPanel = true;
 			
