@@ -86,7 +86,7 @@ public class GUIRoomMenuPanel : GUIPanel {
 	}
 	
 	/// <summary>
-	/// Hide間
+	/// Hide後
 	/// </summary>
 	public override void OnPostHide()
 	{
